@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class MuteSound : MonoBehaviour {
+
+
+	public Sprite[] SpSwap;
+
+	public void Awake ()
+	{	
+		GameObject[] ObjName = null;
+		ObjName = GameObject.FindGameObjectsWithTag ("Music");
+		
+		// Reapplies the shared mute state on each scene load, since music objects here start
+		// unmuted unless set.
+		if (GameUiHelper.musicStat) {
+			for (int i = 0; i < ObjName.Length; i++)
+				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = false;
+		} else {
+			for (int i = 0; i < ObjName.Length; i++)
+				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = true;
+			
+			
+		}
+		
+		
+	}
+
+	public void  muteSound ()
+	{
+		GameObject[] ObjName = null;
+		
+		ObjName = GameObject.FindGameObjectsWithTag ("Music");
+		
+		// The flag flips only inside the loop, so with no Music-tagged objects the toggle leaves
+		// the state unchanged.
+		if (GameUiHelper.musicStat) {
+			for (int i = 0; i < ObjName.Length; i++) {
+				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = true;
+				GameUiHelper.musicStat = false;
+			}
+		} else {
+			for (int i = 0; i < ObjName.Length; i++) {
+				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = false;
+				GameUiHelper.musicStat = true;
+			}
+		}
+
+		
+		
+	}
+
+	public void  Update ()
+	{
+		// The icon is reset every frame from the shared flag: sprite 0 for music on, 1 for off.
+		if (GameUiHelper.musicStat)
+			((Image)GetComponent (typeof(Image))).sprite = SpSwap [0];
+		else
+			((Image)GetComponent (typeof(Image))).sprite = SpSwap [1];
+	}
+	
+
+}
