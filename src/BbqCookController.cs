@@ -68,6 +68,14 @@ public class BbqCookController : MonoBehaviour
 		}
 	}
 
+	public virtual void selectMeat(int no)
+	{
+		GameUiHelper.meatNo = no;
+		GameUiHelper.changeSprite(this.meat, this.meatSp[no]);
+		GameUiHelper.changeSprite(this.mMeat, this.mMeatSp[no]);
+		GameUiHelper.Enable(this.next, true);
+	}
+
 	public virtual void Start()
 	{
 	}
