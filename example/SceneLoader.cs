@@ -82,7 +82,9 @@ public class SceneLoader
 		return gameObject;
 	}
 
-	/// <summary>Fills every public field of an engine type that the game uses, as the scene's saved data does.</summary>
+	/// <summary>Fills every public field of an engine type that the game uses, as the scene's saved data does. Arrays
+	/// get enough entries for every index that the code reads, also where the code made a shorter one: the saved
+	/// data's length wins in Unity, and pages such as setBtns[12] are reached.</summary>
 	void Wire(Component component)
 	{
 		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -95,7 +97,8 @@ public class SceneLoader
 				field.SetValue(component, Make(field.Name, element));
 				continue;
 			}
-			Array items = (Array)field.GetValue(component) ?? Array.CreateInstance(element, ArrayLength);
+			Array created = (Array)field.GetValue(component), items = Array.CreateInstance(element, Math.Max(ArrayLength, created?.Length ?? 0));
+			created?.CopyTo(items, 0);
 			for (int i = 0; i < items.Length; i++)
 				items.SetValue(items.GetValue(i) ?? Make($"{field.Name}[{i}]", element), i);
 			field.SetValue(component, items);
