@@ -5,7 +5,15 @@ using System.Globalization;
 using UnityEngine;
 
 SceneLoader loader = new SceneLoader();
-loader.Load(args.Length > 0 ? args[0] : "Menu");
+try
+{
+	loader.Load(args.Length > 0 ? args[0] : "Menu");
+}
+catch (ArgumentException e)
+{
+	Console.WriteLine($"error: {e.Message}");
+	return 1;
+}
 string line;
 while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 {
@@ -44,3 +52,4 @@ while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		Console.WriteLine($"error: {e.Message}");
 	}
 }
+return 0;

@@ -44,8 +44,15 @@ public class SceneLoader
 	public Camera Camera { get; private set; }
 	int place;
 
-	/// <summary>Unloads the scene, keeping what DontDestroyOnLoad kept, builds the named one and runs its first frame.</summary>
+	/// <summary>Loads the scene as Application.LoadLevel does, then any that its first frame asks for.</summary>
 	public void Load(string name)
+	{
+		Engine.LoadRequest = name;
+		FollowLoads();
+	}
+
+	/// <summary>Unloads the scene, keeping what DontDestroyOnLoad kept, builds the named one and runs its first frame.</summary>
+	void Build(string name)
 	{
 		if (!Scenes.TryGetValue(name, out Type[] types))
 			throw new ArgumentException($"unknown scene {name}");
@@ -165,13 +172,13 @@ public class SceneLoader
 		}
 	}
 
-	public void FollowLoads()
+	void FollowLoads()
 	{
 		while (Engine.LoadRequest != null && !Engine.QuitRequested)
 		{
 			string name = Engine.LoadRequest;
 			Engine.LoadRequest = null;
-			Load(name);
+			Build(name);
 		}
 	}
 
