@@ -97,7 +97,7 @@ public class SceneLoader
 		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			Type element = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
-			if (!Wired.Contains(element) || field.GetValue(component) != null && !field.FieldType.IsArray)
+			if (!Wired.Contains(element))
 				continue;
 			if (!field.FieldType.IsArray)
 			{
@@ -158,7 +158,11 @@ public class SceneLoader
 	}
 
 	/// <summary>Puts the pointer on the object, one screen pixel a world unit from the camera.</summary>
-	public void Point(string name) => Point(Find(name).transform.position.x - Camera.transform.position.x, Find(name).transform.position.y - Camera.transform.position.y);
+	public void Point(string name)
+	{
+		Vector3 point = Find(name).transform.position - Camera.transform.position;
+		Point(point.x, point.y);
+	}
 
 	public void Point(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
 
