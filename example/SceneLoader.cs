@@ -110,6 +110,7 @@ public class SceneLoader
 				items.SetValue(items.GetValue(i) ?? Make($"{field.Name}[{i}]", element), i);
 			field.SetValue(component, items);
 		}
+		// bBowl holds the bowls as its children, for SkewerBuilder.Start to collect.
 		if (component is SkewerBuilder skewer)
 			foreach (Transform bowl in skewer.bowl)
 				bowl.SetParent(skewer.bBowl.transform);
