@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class Sprite : Object
 	{
-		public Texture2D texture;
 		public Rect rect;
 		public float pixelsPerUnit;
 
@@ -12,7 +11,7 @@ namespace UnityEngine
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit };
+			return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit };
 		}
 	}
 
