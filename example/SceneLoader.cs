@@ -68,7 +68,7 @@ public class SceneLoader
 		music.AddComponent<AudioSource>().Play();
 		Own(typeof(SwitchScene));
 		Wire(Own(typeof(MouseFollower)));
-		Place(new GameObject("Btn", typeof(RectTransform), typeof(CanvasGroup), typeof(Image))).tag = "Btn";
+		UiObject("Btn").tag = "Btn";
 		foreach (string follower in Followers.GetValueOrDefault(name, new string[0]))
 			Wire(Find(follower).AddComponent<MouseFollower>());
 		Wire(Own(typeof(MuteSound)));
@@ -79,11 +79,15 @@ public class SceneLoader
 	/// <summary>A shown object of the scene's own, on its own place, carrying the component.</summary>
 	Component Own(Type type)
 	{
-		return Place(new GameObject(type.Name, typeof(RectTransform), typeof(CanvasGroup), typeof(Image), typeof(Animator))).AddComponent(type);
+		GameObject gameObject = UiObject(type.Name);
+		gameObject.AddComponent<Animator>();
+		return gameObject.AddComponent(type);
 	}
 
-	GameObject Place(GameObject gameObject)
+	/// <summary>A 100 by 100 UI object with a CanvasGroup and an Image, on the next free place of the grid.</summary>
+	GameObject UiObject(string name)
 	{
+		GameObject gameObject = new GameObject(name, typeof(RectTransform), typeof(CanvasGroup), typeof(Image));
 		gameObject.transform.position = new Vector3(200 * (1 + place % 16), -200 * (1 + place / 16), 0);
 		place++;
 		return gameObject;
@@ -127,7 +131,7 @@ public class SceneLoader
 			sprite.name = name;
 			return sprite;
 		}
-		GameObject gameObject = Place(new GameObject(name, typeof(RectTransform), typeof(CanvasGroup), typeof(Image)));
+		GameObject gameObject = UiObject(name);
 		GameUiHelper.Enable(gameObject.transform, false);
 		if (type == typeof(GameObject) && (name.EndsWith("Snd") || name.EndsWith("Sound")))
 		{
