@@ -33,18 +33,16 @@ public class MuteSound : MonoBehaviour {
 		
 		ObjName = GameObject.FindGameObjectsWithTag ("Music");
 		
-		// The flag flips only inside the loop, so with no Music-tagged objects the toggle leaves
-		// the state unchanged.
 		if (GameUiHelper.musicStat) {
 			for (int i = 0; i < ObjName.Length; i++) {
 				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = true;
-				GameUiHelper.musicStat = false;
 			}
+			GameUiHelper.musicStat = false;
 		} else {
 			for (int i = 0; i < ObjName.Length; i++) {
 				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = false;
-				GameUiHelper.musicStat = true;
 			}
+			GameUiHelper.musicStat = true;
 		}
 
 		

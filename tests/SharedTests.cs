@@ -55,11 +55,14 @@ public class SharedTests : GameTest
 	}
 
 	[Fact]
-	public void TheEffectsToggleWithNoSoundObjectsLeavesTheStateAsItIs()
+	public void TheEffectsToggleOnTheMenuMutesTheNextScene()
 	{
 		game.Load("Menu");
 		game.Call("MuteSound.muteSound");
-		Assert.True(GameUiHelper.musicStat);
+		game.Run(0.1f);
+		Assert.Equal((false, "SpSwap[1]"), (GameUiHelper.musicStat, SpriteOf("MuteSound")));
+		game.Load("BBQ");
+		Assert.True(Muted("waterSnd"));
 	}
 
 	[Theory]
