@@ -37,6 +37,13 @@ public class SceneLoader
 		["BBQ"] = new[] { "soup", "salt", "nut", "brown", "pepper", "lid" },
 	};
 
+	/// <summary>Field objects that a scene shows and takes input on from the start, where its script never shows them;
+	/// the others start hidden.</summary>
+	static readonly Dictionary<string, string[]> ShownAtStart = new Dictionary<string, string[]>
+	{
+		["End"] = new[] { "loadImg[0]", "loadImg[1]", "loadImg[2]", "loadImg[3]", "replay", "photo", "more" },
+	};
+
 	static readonly Type[] Wired = { typeof(Transform), typeof(GameObject), typeof(Camera), typeof(Animator), typeof(ParticleSystem), typeof(Text), typeof(Sprite) };
 	const int ArrayLength = 48;
 
@@ -118,9 +125,13 @@ public class SceneLoader
 		if (component is SkewerBuilder skewer)
 			foreach (Transform bowl in skewer.bowl)
 				bowl.SetParent(skewer.bBowl.transform);
+		// The pancake lies on the turner, which carries it to the plate.
+		if (component is PancakeCookScene pancake)
+			pancake.batterFull.position = pancake.stick2.position;
 	}
 
-	/// <summary>A hidden object named after the field, with the components that the game gets from it.</summary>
+	/// <summary>An object named after the field, hidden unless the scene shows it at start, with the components that
+	/// the game gets from it.</summary>
 	object Make(string name, Type type)
 	{
 		if (type == typeof(Camera))
@@ -132,7 +143,7 @@ public class SceneLoader
 			return sprite;
 		}
 		GameObject gameObject = UiObject(name);
-		GameUiHelper.Enable(gameObject.transform, false);
+		GameUiHelper.Enable(gameObject.transform, ShownAtStart.GetValueOrDefault(Scene, new string[0]).Contains(name));
 		if (type == typeof(GameObject) && (name.EndsWith("Snd") || name.EndsWith("Sound")))
 		{
 			gameObject.AddComponent<AudioSource>();

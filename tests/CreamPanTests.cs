@@ -119,11 +119,7 @@ public class CreamPanTests : GameTest
 			Assert.True(Shown("batterFull"));
 			game.Run(3.1f);
 			Cook("Stick", "batter");
-			game.Call("PancakeCookScene.bDragStick2");
-			Vector3 offset = Position("batterFull") - Position("stick2");
-			game.Point(Position("pans[0]").x - offset.x, Position("pans[0]").y - offset.y);
-			game.Call("PancakeCookScene.dragStick2");
-			game.Call("PancakeCookScene.dropStick2");
+			Drag("PancakeCookScene.bDragStick2", "pans[0]", "PancakeCookScene.dragStick2", "PancakeCookScene.dropStick2");
 			Assert.True(Shown($"pans[{pancake}]"));
 		}
 		Assert.Equal((false, true), (Usable("bCheese"), Usable("stoveOffButton")));

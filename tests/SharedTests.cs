@@ -114,7 +114,7 @@ public class SharedTests : GameTest
 				game.Run(0.1f);
 			}
 			game.Load("Menu");
-			Assert.Equal("End", game.Scene);
+			Assert.Equal(("End", true, true), (game.Scene, Shown("loadImg[0]"), Shown("loadImg[1]")));
 			Assert.Equal((GameUiHelper.loadImg[0], GameUiHelper.loadImg[1], null), (game.Find("loadImg[0]").GetComponent<UnityEngine.UI.Image>().sprite, game.Find("loadImg[1]").GetComponent<UnityEngine.UI.Image>().sprite, SpriteOf("loadImg[2]")));
 			game.Call("End.screenShot");
 			game.Call("End.screenShot");
