@@ -119,7 +119,7 @@ public class CreamPanTests : GameTest
 			Assert.True(Shown("batterFull"));
 			game.Run(3.1f);
 			Cook("Stick", "batter");
-			Drag("PancakeCookScene.bDragStick2", "pans[0]", "PancakeCookScene.dragStick2", "PancakeCookScene.dropStick2");
+			Cook("Stick2", "pans[0]");
 			Assert.True(Shown($"pans[{pancake}]"));
 		}
 		Assert.Equal((false, true), (Usable("bCheese"), Usable("stoveOffButton")));
