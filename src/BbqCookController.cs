@@ -370,9 +370,9 @@ public class BbqCookController : MonoBehaviour
 			min--;
 			sec = 0x3b;
 		}
-		// The stop test is "min is 0 and sec above 0", which already holds on the first tick after
-		// min drops to 0, so the countdown stops at about 0:58 instead of running down to 0:00.
-		if ((RuntimeServices.EqualityOperator(min, 0)) && RuntimeServices.ComparisonOperator(0, sec) < 0)
+		// The last tick of the last minute, with sec at 1 before the decrement below, stops the
+		// countdown, so it runs down to 0:0.
+		if ((RuntimeServices.EqualityOperator(min, 0)) && RuntimeServices.EqualityOperator(sec, 1))
 		{
 			// CancelInvoke runs mid-tick, so the lines below still decrement sec and write the
 			// display once more while it is being hidden.

@@ -615,8 +615,8 @@ public class PieBakingStage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Counts down min:sec. With min = 5 and sec = 59 it reaches END after about 299 ticks, roughly
-	/// 15 s. Seconds are not zero-padded, so 4:5 is shown rather than 4:05.
+	/// Counts down min:sec. With min = 5 and sec = 59 it reaches END after about 358 ticks, roughly
+	/// 18 s. Seconds are not zero-padded, so 4:5 is shown rather than 4:05.
 	/// </summary>
 	public virtual  void timer ()
 	{
@@ -627,10 +627,9 @@ public class PieBakingStage : MonoBehaviour
 		}
 		sec--;
 		string t = min + ":" + sec;
-		// When min drops to 0 the countdown stops at once with END, without counting down the last
-		// minute.
+		// The last minute counts down too, and 0:0 shows as END.
 		if (min <= 0) {
-			if (sec >= 0 && min <= 0) {
+			if (sec <= 0 && min <= 0) {
 				GameUiHelper.Drag (machine, true);
 				GameUiHelper.Visible (BowlHint, true);
 				CancelInvoke ("timer");

@@ -31,7 +31,7 @@ public class BbqTests : GameTest
 		Season("Lid");
 		game.Run(1);
 		Assert.True(Shown("timeDisp"));
-		game.Run(3);
+		game.Run(6);
 		Assert.False(Shown("timeDisp"));
 		Assert.True(Usable("next2"));
 		Assert.Equal(1, GameUiHelper.bMode);
@@ -53,18 +53,18 @@ public class BbqTests : GameTest
 	}
 
 	[Fact]
-	public void TheCountdownStopsAtZeroFiftyEight()
+	public void TheCountdownRunsDownToZeroAndStops()
 	{
 		game.Load("BBQ");
 		Season("Lid");
-		game.Run(3.3f);
+		game.Run(6.2f);
 		Assert.False(Usable("next2"));
-		Assert.NotEqual("0:58", Countdown);
+		Assert.NotEqual("0:0", Countdown);
 		game.Run(0.3f);
-		Assert.Equal("0:58", Countdown);
+		Assert.Equal("0:0", Countdown);
 		Assert.True(Usable("next2"));
 		game.Run(1);
-		Assert.Equal("0:58", Countdown);
+		Assert.Equal("0:0", Countdown);
 	}
 
 	void Skewer(int slot, int meat)

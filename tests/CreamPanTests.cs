@@ -32,9 +32,9 @@ public class CreamPanTests : GameTest
 		Assert.True(Shown("bowl2"));
 		game.Call("PieBakingStage.openMachine");
 		Assert.Equal("machineSp[0]", SpriteOf("machine"));
-		game.Run(15.1f);
+		game.Run(18f);
 		Assert.NotEqual("END", game.Find("disp").GetComponent<Text>().text);
-		game.Run(0.3f);
+		game.Run(0.4f);
 		Assert.Equal("END", game.Find("disp").GetComponent<Text>().text);
 		game.Call("PieBakingStage.openMachine");
 		Assert.True(Usable("next5"));
