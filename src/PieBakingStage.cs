@@ -400,7 +400,7 @@ public class PieBakingStage : MonoBehaviour
 			}
 			else
 			{
-				GameUiHelper.Sound (machineSnd, false);
+				GameUiHelper.Sound (clickSnd, false);
 				machinePart.enableEmission = false;
 			}
 
