@@ -372,7 +372,7 @@ public class AssemblyStation : MonoBehaviour {
 		{
 			 RenderTexture restoreRenderTexture = RenderTexture.active;
 			
-			restoreRenderTexture = renderTexture;
+			RenderTexture.active = renderTexture;
 			RenderTexture sourceRenderTexture = null ;
 
 sourceRenderTexture = source.targetTexture;
@@ -385,7 +385,7 @@ sourceRenderTexture = source.targetTexture;
 			// camera's own target is restored afterward.
 			sourceRender.ReadPixels(new Rect(0, 0, renderTexture.width, renderTexture.height), 0, 0);
 			
-			
+			RenderTexture.active = restoreRenderTexture;
 			source.targetTexture = sourceRenderTexture;
 			
 			sourceRender.Apply ();

@@ -237,9 +237,12 @@ public class DishAssembler : MonoBehaviour
 			target = this.source.targetTexture;
 			this.source.targetTexture = this.renderTexture;
 			this.source.Render();
+			RenderTexture active = RenderTexture.active;
+			RenderTexture.active = this.renderTexture;
 			this.sourceRender.ReadPixels(new Rect((float)0, (float)0, (float)this.renderTexture.width, (float)this.renderTexture.height), 0, 0);
-			// The camera's original target is restored so normal rendering goes back to the
-			// screen.
+			// The camera's original target and the active render texture are restored so normal
+			// rendering goes back to the screen.
+			RenderTexture.active = active;
 			this.source.targetTexture = target;
 			this.sourceRender.Apply();
 			this.spr = Sprite.Create(sourceRender, new Rect((float)0, (float)0, (float)sourceRender.width, (float)sourceRender.height), new Vector2(0.5f, 0.5f), 100f);

@@ -242,7 +242,7 @@ public class ItemTrayScene : MonoBehaviour {
 	}
 	public IEnumerator CaptureFrame()
 	{
-		// We should only read the screen buffer after rendering is complete
+		// We should only read the pixels after rendering is complete
 		yield return new WaitForEndOfFrame();
 		if (grab)
 		{
@@ -254,8 +254,11 @@ public class ItemTrayScene : MonoBehaviour {
 			source.targetTexture = renderTexture;
 			source.Render();
 
-			// Read the screen into the texture.
+			// Read the offscreen texture, made active for the read, into the texture.
+			RenderTexture lastActive = RenderTexture.active;
+			RenderTexture.active = renderTexture;
 			sourceRender.ReadPixels(new Rect(0, 0, renderTexture.width, renderTexture.height), 0, 0);
+			RenderTexture.active = lastActive;
 			source.targetTexture = lastRenderTexture;
 
 			// Finish the texture (basically applies changes you've made so far)

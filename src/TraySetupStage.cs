@@ -293,7 +293,7 @@ public class TraySetupStage : MonoBehaviour
 		yield return new WaitForEndOfFrame ();
 		if (grab) {
 			RenderTexture tempRT = RenderTexture.active;
-			tempRT = renderTexture;
+			RenderTexture.active = renderTexture;
 			RenderTexture tempRT2 = null;
 			tempRT2 = source.targetTexture;
 			// Renders the camera into the offscreen texture, then restores the previous target.
@@ -301,6 +301,7 @@ public class TraySetupStage : MonoBehaviour
 			source.targetTexture = renderTexture;
 			source.Render ();
 			sourceRender.ReadPixels (new Rect (0, 0, renderTexture.width, renderTexture.height), 0, 0);
+			RenderTexture.active = tempRT;
 			source.targetTexture = tempRT2;
 
 			sourceRender.Apply ();
