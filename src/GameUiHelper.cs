@@ -373,13 +373,13 @@ public class GameUiHelper : MonoBehaviour{
 	
 		
 	/// <summary>
-	/// Walks the array from the end and swaps each slot with a randomly chosen earlier one.
-	/// Random.Range with ints excludes the upper bound, so r runs from 0 to i-1 and a slot never
-	/// swaps with itself.
+	/// Walks the array from the end and swaps each slot with a randomly chosen one at or before it.
+	/// Random.Range with ints excludes the upper bound, so r runs from 0 to i and a slot may keep
+	/// its item.
 	/// </summary>
 	public static void RandomizeArray(UnityScript.Lang.Array arr){
 		for (var i = arr.length - 1; i > 0; i--) { 
-		    var r = Random.Range(0, i); 
+		    var r = Random.Range(0, i + 1); 
 		    var tmp = arr[i]; 
 		    arr[i] = arr[r]; 
 		    arr[r] = tmp; 
