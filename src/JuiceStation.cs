@@ -77,7 +77,7 @@ public class JuiceStation : MonoBehaviour {
 				
 			} else {
 				GameUiHelper.Enable (fruit [i], false);
-				
+				GameUiHelper.Visible (drop [i], false);
 			}
 		}
 
