@@ -3,7 +3,12 @@ using UnityEngine;
 [System.Serializable]
 public class bgMusic : MonoBehaviour {
 
+	// The music object that woke first, the one kept across scene loads.
+	public static GameObject first;
+
 void  Awake (){
+	if (first == null)
+		first = gameObject;
 	DontDestroyOnLoad(gameObject);
 }
 
@@ -12,9 +17,10 @@ void  Awake (){
 		 objs = GameObject.FindGameObjectsWithTag ("BG");
 		if (objs.Length == 1)
 			return;
-		// Keeps the first one found and destroys the rest.
-		for (int i = 1; i < objs.Length; i++) {
-			Destroy (objs[i]);
+		// Keeps the one that woke first and destroys the rest.
+		for (int i = 0; i < objs.Length; i++) {
+			if (objs[i] != first)
+				Destroy (objs[i]);
 		}
 	}
 }

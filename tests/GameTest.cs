@@ -19,6 +19,7 @@ public abstract class GameTest
 		GameUiHelper.Level = new int[4];
 		GameUiHelper.loadImg = new Sprite[4];
 		GameUiHelper.bMode = 2;
+		bgMusic.first = null;
 	}
 
 	protected CanvasGroup Group(string name) => game.Find(name).GetComponent<CanvasGroup>();
