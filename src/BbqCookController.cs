@@ -51,9 +51,9 @@ public class BbqCookController : MonoBehaviour
 
 	public BbqCookController()
 	{
-		// Countdown starts at 1:59; 0x3b is 59, the value sec wraps back to each minute.
+		// Countdown starts at 1:59; 59 is also the value sec wraps back to each minute.
 		this.min = 1;
-		this.sec = 0x3b;
+		this.sec = 59;
 	}
 
 	public virtual void selectMenu(int no)
@@ -368,7 +368,7 @@ public class BbqCookController : MonoBehaviour
 		if (RuntimeServices.EqualityOperator(sec, 0))
 		{
 			min--;
-			sec = 0x3b;
+			sec = 59;
 		}
 		// The last tick of the last minute, with sec at 1 before the decrement below, stops the
 		// countdown, so it runs down to 0:0.

@@ -31,7 +31,7 @@ public class SkewerBuilder : MonoBehaviour
 	{
 		// Fills the 16-slot bowl array from bBowl's children; selectBowl reads bowl[y + no] for y
 		// up to 3, so no must stay at or below 12.
-		GameUiHelper.getObject(this.bBowl, this.bowl, 0x10);
+		GameUiHelper.getObject(this.bBowl, this.bowl, 16);
 		this.pos = this.dummy.transform.position;
 	}
 
