@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class BbqCookController : MonoBehaviour
@@ -124,7 +123,7 @@ public class BbqCookController : MonoBehaviour
 	{
 		// checkHit returning 0 means the ingredient was dropped outside hitB; any other value
 		// counts as a hit.
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.hitB, this.soup), 0)))
+		if (GameUiHelper.checkHit(this.hitB, this.soup) != 0)
 		{
 			this.soupPart.enableEmission = true;
 			GameUiHelper.Visible(this.dragMarker, false);
@@ -169,7 +168,7 @@ public class BbqCookController : MonoBehaviour
 
 	public virtual void dropSalt()
 	{
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.hitB, this.salt), 0)))
+		if (GameUiHelper.checkHit(this.hitB, this.salt) != 0)
 		{
 			this.saltPart.enableEmission = true;
 			GameUiHelper.Sound(this.saltSnd, true);
@@ -209,7 +208,7 @@ public class BbqCookController : MonoBehaviour
 
 	public virtual void dropNut()
 	{
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.hitB, this.nut), 0)))
+		if (GameUiHelper.checkHit(this.hitB, this.nut) != 0)
 		{
 			GameUiHelper.Visible(this.dragMarker, false);
 			GameUiHelper.Enable(this.nut, false);
@@ -249,7 +248,7 @@ public class BbqCookController : MonoBehaviour
 
 	public virtual void dropBrown()
 	{
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.hitB, this.brown), 0)))
+		if (GameUiHelper.checkHit(this.hitB, this.brown) != 0)
 		{
 			GameUiHelper.Visible(this.dragMarker, false);
 			GameUiHelper.Enable(this.brown, false);
@@ -289,7 +288,7 @@ public class BbqCookController : MonoBehaviour
 
 	public virtual void dropPepper()
 	{
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.hitB, this.pepper), 0)))
+		if (GameUiHelper.checkHit(this.hitB, this.pepper) != 0)
 		{
 			GameUiHelper.Visible(this.dragMarker, false);
 			this.pepperPart.enableEmission = true;
@@ -339,7 +338,7 @@ public class BbqCookController : MonoBehaviour
 
 	public virtual void dropLid()
 	{
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.hitB, this.lid), 0)))
+		if (GameUiHelper.checkHit(this.hitB, this.lid) != 0)
 		{
 			GameUiHelper.Visible(this.dragMarker, false);
 			GameUiHelper.Enable(this.lid, false);
@@ -365,14 +364,14 @@ public class BbqCookController : MonoBehaviour
 	{
 		// Wrap happens before the decrement below, so sec shows 0 for one tick and then 58 after
 		// the wrap; the displayed seconds are never zero-padded, e.g. "1:5".
-		if (RuntimeServices.EqualityOperator(sec, 0))
+		if (sec == 0)
 		{
 			min--;
 			sec = 59;
 		}
 		// The last tick of the last minute, with sec at 1 before the decrement below, stops the
 		// countdown, so it runs down to 0:0.
-		if ((RuntimeServices.EqualityOperator(min, 0)) && RuntimeServices.EqualityOperator(sec, 1))
+		if (min == 0 && sec == 1)
 		{
 			// CancelInvoke runs mid-tick, so the lines below still decrement sec and write the
 			// display once more while it is being hidden.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class DishAssembler : MonoBehaviour
@@ -138,34 +137,34 @@ public class DishAssembler : MonoBehaviour
 
 	public virtual void dropItems()
 	{
-		if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit2(this.hit, this.curItem), 0)))
+		if (GameUiHelper.checkHit2(this.hit, this.curItem) != 0)
 		{
 			this.Star.Emit(50);
 			GameUiHelper.Sound(this.revSnd, true);
 			// Tray pages come in pairs by category: 0-1 soup, 2-3 extra items, 4-5 fries, 6-7
 			// juice, 8 and above toys.
-			if (RuntimeServices.ComparisonOperator(sNo, 2) < 0)
+			if (sNo < 2)
 			{
 				GameUiHelper.reScale(this.soup.gameObject, 2f);
 				GameUiHelper.changeSprite(this.soup, this.BtnSp[this.itemNo]);
 				this.curItem.transform.position = this.pos;
 				this.end[0] = 1;
 			}
-			else if (RuntimeServices.ComparisonOperator(sNo, 4) < 0)
+			else if (sNo < 4)
 			{
 				// Extra items are cloned, so this category can be dropped many times; the others
 				// replace a single sprite.
 				this.createNewItem();
 				this.end[1] = 1;
 			}
-			else if (RuntimeServices.ComparisonOperator(sNo, 6) < 0)
+			else if (sNo < 6)
 			{
 				GameUiHelper.reScale(this.fry.gameObject, 2f);
 				GameUiHelper.changeSprite(this.fry, this.BtnSp[this.itemNo]);
 				this.curItem.transform.position = this.pos;
 				this.end[2] = 1;
 			}
-			else if (RuntimeServices.ComparisonOperator(sNo, 8) < 0)
+			else if (sNo < 8)
 			{
 				GameUiHelper.reScale(this.juice.gameObject, 2f);
 				GameUiHelper.changeSprite(this.juice, this.BtnSp[this.itemNo]);
@@ -185,7 +184,7 @@ public class DishAssembler : MonoBehaviour
 			this.curItem.transform.position = this.pos;
 		}
 		// Done unlocks only once one item from each of the five categories has been placed.
-		if ((RuntimeServices.EqualityOperator(this.end[0], 1) && RuntimeServices.EqualityOperator(this.end[1], 1) && RuntimeServices.EqualityOperator(this.end[2], 1) && RuntimeServices.EqualityOperator(this.end[3], 1) && RuntimeServices.EqualityOperator(this.end[4], 1)))
+		if (this.end[0] == 1 && this.end[1] == 1 && this.end[2] == 1 && this.end[3] == 1 && this.end[4] == 1)
 		{
 			GameUiHelper.Enable(this.done, true);
 		}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class SkewerBuilder : MonoBehaviour
@@ -69,7 +68,7 @@ public class SkewerBuilder : MonoBehaviour
 		{
 			// Only the first of the six highlight slots the dummy overlaps is filled; break keeps
 			// one drop from filling two slots.
-			if (!(RuntimeServices.EqualityOperator(GameUiHelper.checkHit(this.dummy, this.high[x]), 0)))
+			if (GameUiHelper.checkHit(this.dummy, this.high[x]) != 0)
 			{
 				GameUiHelper.Visible(this.high[x], false);
 				GameUiHelper.Visible(this.meat[x], true);

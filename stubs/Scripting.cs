@@ -1,6 +1,5 @@
-// Stand-in for the scripting runtimes that src/ calls: UnityScript's Array and Boo's
-// RuntimeServices operators, with only the members used.
-using System;
+// Stand-in for the scripting runtime that src/ calls: UnityScript's Array, with only the members
+// used.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -18,16 +17,5 @@ namespace UnityScript.Lang
 			get => items[index];
 			set => items[index] = value;
 		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		/// <summary>Numbers compare by value, whatever their types.</summary>
-		public static bool EqualityOperator(object lhs, object rhs) => ComparisonOperator(lhs, rhs) == 0;
-
-		public static int ComparisonOperator(object lhs, object rhs) => Convert.ToDouble(lhs).CompareTo(Convert.ToDouble(rhs));
 	}
 }
