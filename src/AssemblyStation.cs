@@ -195,7 +195,7 @@ public class AssemblyStation : MonoBehaviour {
 
 	public void dragItem ()
 	{
-		curItem.transform.position = ((Camera)cam.GetComponent (typeof(Camera))).ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		curItem.transform.position = cam.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public void dropItems ()
@@ -292,7 +292,7 @@ public class AssemblyStation : MonoBehaviour {
 		
 		GameUiHelper.changeSprite (nItems, BtnSp [itemNo]);
 		nItems.transform.position = curItem.transform.position;
-		((RectTransform)nItems.GetComponent(typeof(RectTransform))).localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
+		nItems.GetComponent<RectTransform>().localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
 		
 		curItem.transform.position = pos;
 	}
@@ -304,7 +304,7 @@ public class AssemblyStation : MonoBehaviour {
 		
 		GameUiHelper.changeSprite (nItems, BtnSp [itemNo]);
 		nItems.transform.position = curItem.transform.position;
-		((RectTransform)nItems.GetComponent(typeof(RectTransform))).localScale = new Vector3 ( 1f, 1f, 1f);
+		nItems.GetComponent<RectTransform>().localScale = new Vector3 ( 1f, 1f, 1f);
 		
 		curItem.transform.position = pos;
 		
@@ -318,7 +318,7 @@ public class AssemblyStation : MonoBehaviour {
 		
 		GameUiHelper.changeSprite (nItems, BtnSp [itemNo]);
 		nItems.transform.position = curItem.transform.position;
-		((RectTransform)nItems.GetComponent(typeof(RectTransform))).localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
+		nItems.GetComponent<RectTransform>().localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
 		
 		curItem.transform.position = pos;
 	}

@@ -132,7 +132,7 @@ public class DishAssembler : MonoBehaviour
 
 	public virtual void dragItem()
 	{
-		this.curItem.transform.position = ((Camera)this.cam.GetComponent(typeof(Camera))).ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, (float)100));
+		this.curItem.transform.position = this.cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropItems()
@@ -196,7 +196,7 @@ public class DishAssembler : MonoBehaviour
 		x.transform.SetParent(this.bound.transform);
 		GameUiHelper.changeSprite(x, this.BtnSp[this.itemNo]);
 		x.transform.position = this.curItem.transform.position;
-		((RectTransform)x.GetComponent(typeof(RectTransform))).localScale = new Vector3((float)1, (float)1, (float)1);
+		x.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
 		this.curItem.transform.position = this.pos;
 	}
 
@@ -217,8 +217,8 @@ public class DishAssembler : MonoBehaviour
 		GameUiHelper.Enable(this.adPanel, false);
 		// Particles are moved far off screen rather than stopped so they do not appear in the
 		// captured picture.
-		this.Flower1.transform.position = new Vector3((float)2000, (float)2000, (float)0);
-		this.Flower2.transform.position = new Vector3((float)2000, (float)2000, (float)0);
+		this.Flower1.transform.position = new Vector3(2000, 2000, 0);
+		this.Flower2.transform.position = new Vector3(2000, 2000, 0);
 		GameObject x = GameObject.FindGameObjectWithTag("Btn");
 		GameUiHelper.Visible(x.transform, false);
 		this.grab = true;
@@ -238,13 +238,13 @@ public class DishAssembler : MonoBehaviour
 			this.source.Render();
 			RenderTexture active = RenderTexture.active;
 			RenderTexture.active = this.renderTexture;
-			this.sourceRender.ReadPixels(new Rect((float)0, (float)0, (float)this.renderTexture.width, (float)this.renderTexture.height), 0, 0);
+			this.sourceRender.ReadPixels(new Rect(0, 0, this.renderTexture.width, this.renderTexture.height), 0, 0);
 			// The camera's original target and the active render texture are restored so normal
 			// rendering goes back to the screen.
 			RenderTexture.active = active;
 			this.source.targetTexture = target;
 			this.sourceRender.Apply();
-			this.spr = Sprite.Create(sourceRender, new Rect((float)0, (float)0, (float)sourceRender.width, (float)sourceRender.height), new Vector2(0.5f, 0.5f), 100f);
+			this.spr = Sprite.Create(sourceRender, new Rect(0, 0, sourceRender.width, sourceRender.height), new Vector2(0.5f, 0.5f), 100f);
 			GameUiHelper.loadImg[0] = this.spr;
 			// Level[0] = 1 marks the first picture slot as filled for the end screen.
 			GameUiHelper.Level[0] = 1;

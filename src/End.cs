@@ -12,7 +12,7 @@ public class End : MonoBehaviour
 
 	public virtual void Start()
 	{
-		this.snapShot = (CaptureAndSave)UnityEngine.Object.FindObjectOfType(typeof(CaptureAndSave));
+		this.snapShot = UnityEngine.Object.FindObjectOfType<CaptureAndSave>();
 		// Up to four saved pictures are shown; empty slots keep their default sprite.
 		for (int x = 0; x < 4; x++)
 		{

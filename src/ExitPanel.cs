@@ -13,12 +13,12 @@ public class ExitPanel : MonoBehaviour
 
 	public virtual void QuitPanel()
 	{
-		GameUiHelper.Animate((Animator)this.GetComponent("Animator"), "moveout");
+		GameUiHelper.Animate(this.GetComponent<Animator>(), "moveout");
 	}
 
 	public virtual void PanelIn()
 	{
-		GameUiHelper.Animate((Animator)this.GetComponent("Animator"), "movein");
+		GameUiHelper.Animate(this.GetComponent<Animator>(), "movein");
 	}
 
 	public virtual void Update()

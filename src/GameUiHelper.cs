@@ -335,7 +335,7 @@ public class GameUiHelper : MonoBehaviour{
 		// The coroutine is hosted on the first MonoBehaviour found on obj itself, so obj must
 		// carry one. Unity stops the coroutine if that object is disabled or destroyed, which
 		// leaves the image hidden.
-		MonoBehaviour mono = (MonoBehaviour) obj.GetComponent(typeof(MonoBehaviour));
+		MonoBehaviour mono = obj.GetComponent<MonoBehaviour>();
 		// Hides the object now and shows it again after time seconds.
 		mono.StartCoroutine(timeVisi(time, obj));
 	}

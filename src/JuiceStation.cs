@@ -113,7 +113,7 @@ public class JuiceStation : MonoBehaviour {
 	{
 		// Depth 100 puts the dragged object at a fixed distance in front of the camera; the drop
 		// checks measure against bHit at that same depth.
-		fBowl.transform.position = ((Camera)cam.GetComponent (typeof(Camera))).ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		fBowl.transform.position = cam.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public void dropFBowl ()
@@ -147,7 +147,7 @@ public class JuiceStation : MonoBehaviour {
 
 	public void dragIce ()
 	{
-		iBowl.transform.position = ((Camera)cam.GetComponent (typeof(Camera))).ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		iBowl.transform.position = cam.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public void dropIce ()
@@ -187,7 +187,7 @@ public class JuiceStation : MonoBehaviour {
 
 	public void dragItem ()
 	{
-		items [ex].transform.position = ((Camera)cam.GetComponent (typeof(Camera))).ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		items [ex].transform.position = cam.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public void dropItem ()
@@ -245,7 +245,7 @@ public class JuiceStation : MonoBehaviour {
 
 	public void dragLid ()
 	{
-		lid.transform.position = ((Camera)cam.GetComponent (typeof(Camera))).ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		lid.transform.position = cam.GetComponent<Camera> ().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public void dropLid ()

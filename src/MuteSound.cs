@@ -16,10 +16,10 @@ public class MuteSound : MonoBehaviour {
 		// unmuted unless set.
 		if (GameUiHelper.musicStat) {
 			for (int i = 0; i < ObjName.Length; i++)
-				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = false;
+				ObjName [i].GetComponent<AudioSource> ().mute = false;
 		} else {
 			for (int i = 0; i < ObjName.Length; i++)
-				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = true;
+				ObjName [i].GetComponent<AudioSource> ().mute = true;
 			
 			
 		}
@@ -35,12 +35,12 @@ public class MuteSound : MonoBehaviour {
 		
 		if (GameUiHelper.musicStat) {
 			for (int i = 0; i < ObjName.Length; i++) {
-				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = true;
+				ObjName [i].GetComponent<AudioSource> ().mute = true;
 			}
 			GameUiHelper.musicStat = false;
 		} else {
 			for (int i = 0; i < ObjName.Length; i++) {
-				((AudioSource)ObjName [i].GetComponent (typeof(AudioSource))).mute = false;
+				ObjName [i].GetComponent<AudioSource> ().mute = false;
 			}
 			GameUiHelper.musicStat = true;
 		}
@@ -53,9 +53,9 @@ public class MuteSound : MonoBehaviour {
 	{
 		// The icon is reset every frame from the shared flag: sprite 0 for music on, 1 for off.
 		if (GameUiHelper.musicStat)
-			((Image)GetComponent (typeof(Image))).sprite = SpSwap [0];
+			GetComponent<Image> ().sprite = SpSwap [0];
 		else
-			((Image)GetComponent (typeof(Image))).sprite = SpSwap [1];
+			GetComponent<Image> ().sprite = SpSwap [1];
 	}
 	
 

@@ -48,7 +48,7 @@ public class SkewerBuilder : MonoBehaviour
 		{
 			GameUiHelper.Drag(this.iBtn[y], false);
 			GameUiHelper.Drag(this.bowl[y + no], true);
-			((RectTransform)this.bowl[y + this.lstBowl].GetComponent(typeof(RectTransform))).localScale = new Vector3((float)0, (float)0, (float)1);
+			this.bowl[y + this.lstBowl].GetComponent<RectTransform>().localScale = new Vector3(0, 0, 1);
 			GameUiHelper.reScale(this.bowl[y + no].gameObject, 2f);
 			StartCoroutine(GameUiHelper.timeDrag(this.iBtn[y], 0.8f));
 		}
@@ -59,7 +59,7 @@ public class SkewerBuilder : MonoBehaviour
 	{
 		GameUiHelper.changeSprite(this.dummy, this.dummySp[no]);
 		this.mNo = no;
-		this.dummy.transform.position = ((Camera)this.cam.GetComponent(typeof(Camera))).ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, (float)100));
+		this.dummy.transform.position = this.cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropItem()

@@ -231,28 +231,28 @@ public class TraySetupStage : MonoBehaviour
 	/// its slot so it can be dragged again.
 	/// </summary>
 	public virtual  void createNewItem (){
-		Transform p = Instantiate (extra) as Transform;
+		Transform p = Instantiate (extra);
 		p.transform.SetParent (bound.transform);
 		GameUiHelper.changeSprite (p, BtnSp [itemNo]);
 		p.transform.position = curItem.transform.position;
-		(p.GetComponent (typeof(RectTransform)) as RectTransform).localScale = new Vector3 (1.2f, 1.2f, 1.2f);
+		p.GetComponent<RectTransform> ().localScale = new Vector3 (1.2f, 1.2f, 1.2f);
 		curItem.transform.position = pos;
 	}
 
 	public virtual  void createNewItem2 (){
-		Transform p = Instantiate (extra) as Transform;
+		Transform p = Instantiate (extra);
 		p.transform.SetParent (bound.transform);
 		GameUiHelper.changeSprite (p, BtnSp [itemNo]);
 		p.transform.position = curItem.transform.position;
-		(p.GetComponent (typeof(RectTransform)) as RectTransform).localScale = new Vector3 (1.2f, 1.2f, 1.2f);
+		p.GetComponent<RectTransform> ().localScale = new Vector3 (1.2f, 1.2f, 1.2f);
 		curItem.transform.position = pos;
 	}
 	public virtual  void createNewItem3 (){
-		Transform p = Instantiate (extra) as Transform;
+		Transform p = Instantiate (extra);
 		p.transform.SetParent (bound.transform);
 		GameUiHelper.changeSprite (p, BtnSp [itemNo]);
 		p.transform.position = curItem.transform.position;
-		(p.GetComponent (typeof(RectTransform)) as RectTransform).localScale = new Vector3 (1.2f, 1.2f, 1.2f);
+		p.GetComponent<RectTransform> ().localScale = new Vector3 (1.2f, 1.2f, 1.2f);
 		curItem.transform.position = pos;
 	}
 

@@ -36,9 +36,9 @@ namespace UnityEngine
 			(target as GameObject ?? ((Component)target).gameObject).kept = true;
 		}
 
-		public static Object FindObjectOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object
 		{
-			return Engine.objects.SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+			return Engine.objects.SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 		}
 	}
 
@@ -91,10 +91,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
-		public Component GetComponent(string type) => gameObject.GetComponent(type);
 
 		internal virtual Component Copy() => (Component)MemberwiseClone();
 	}
