@@ -200,9 +200,7 @@ public class AssemblyStation : MonoBehaviour {
 
 	public void dropItems ()
 	{
-		var hits = GameUiHelper.checkHit2 (hit, curItem);
-		
-		if (hits != 0) {
+		if (GameUiHelper.checkHit2 (hit, curItem) != 0) {
 			
 			Star.Emit (50);
 			GameUiHelper.Sound(revSnd,true);
@@ -350,9 +348,8 @@ public class AssemblyStation : MonoBehaviour {
 		Flower1.transform.position = new Vector3(2000,2000,0);
 		Flower2.transform.position = new Vector3(2000,2000,0);
 		
-		GameObject g;
 		// Only the first object tagged Btn is hidden; the call throws if none exists.
-		g = GameObject.FindGameObjectWithTag("Btn");
+		GameObject g = GameObject.FindGameObjectWithTag("Btn");
 		GameUiHelper.Visible(g.transform,false);
 		
 		grab =  true;
@@ -373,9 +370,7 @@ public class AssemblyStation : MonoBehaviour {
 			 RenderTexture restoreRenderTexture = RenderTexture.active;
 			
 			RenderTexture.active = renderTexture;
-			RenderTexture sourceRenderTexture = null ;
-
-sourceRenderTexture = source.targetTexture;
+			RenderTexture sourceRenderTexture = source.targetTexture;
 			
 			source.targetTexture = renderTexture;
 			

@@ -7,8 +7,7 @@ public class bgMute : MonoBehaviour {
 
 	public void Awake () 
 	{
-		GameObject[] BG_Sound ;
-		BG_Sound = GameObject.FindGameObjectsWithTag ("BG");
+		GameObject[] BG_Sound = GameObject.FindGameObjectsWithTag ("BG");
 		if (BG_Sound.Length > 0) 
 		{
 			if (GameUiHelper.bgStat == true)
@@ -20,8 +19,7 @@ public class bgMute : MonoBehaviour {
 	public Sprite[] SpSwap;
 	public void muteSound()
 	{
-		GameObject[] BG_Sound ;
-		BG_Sound = GameObject.FindGameObjectsWithTag ("BG");
+		GameObject[] BG_Sound = GameObject.FindGameObjectsWithTag ("BG");
 		// Assumes a BG object exists; with none, indexing BG_Sound[0] throws.
 		if (GameUiHelper.bgStat == true) 
 		{

@@ -380,8 +380,7 @@ public class BbqCookController : MonoBehaviour
 			GameUiHelper.Enable(this.next2, true);
 		}
 		sec--;
-		string x = min + ":" + sec;
-		this.disp.text = x;
+		this.disp.text = min + ":" + sec;
 	}
 
 	public virtual void marinade()

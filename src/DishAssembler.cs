@@ -232,8 +232,7 @@ public class DishAssembler : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		if (this.grab)
 		{
-			RenderTexture target = null;
-			target = this.source.targetTexture;
+			RenderTexture target = this.source.targetTexture;
 			this.source.targetTexture = this.renderTexture;
 			this.source.Render();
 			RenderTexture active = RenderTexture.active;

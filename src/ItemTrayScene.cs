@@ -247,8 +247,7 @@ public class ItemTrayScene : MonoBehaviour {
 		if (grab)
 		{
 			// Render the camera's view.
-			RenderTexture lastRenderTexture = null;
-			lastRenderTexture = source.targetTexture;
+			RenderTexture lastRenderTexture = source.targetTexture;
 			// Render into the offscreen texture, then restore the camera's own target after
 			// reading.
 			source.targetTexture = renderTexture;

@@ -9,8 +9,7 @@ public class MuteSound : MonoBehaviour {
 
 	public void Awake ()
 	{	
-		GameObject[] ObjName = null;
-		ObjName = GameObject.FindGameObjectsWithTag ("Music");
+		GameObject[] ObjName = GameObject.FindGameObjectsWithTag ("Music");
 		
 		// Reapplies the shared mute state on each scene load, since music objects here start
 		// unmuted unless set.
@@ -29,9 +28,7 @@ public class MuteSound : MonoBehaviour {
 
 	public void  muteSound ()
 	{
-		GameObject[] ObjName = null;
-		
-		ObjName = GameObject.FindGameObjectsWithTag ("Music");
+		GameObject[] ObjName = GameObject.FindGameObjectsWithTag ("Music");
 		
 		if (GameUiHelper.musicStat) {
 			for (int i = 0; i < ObjName.Length; i++) {

@@ -294,8 +294,7 @@ public class TraySetupStage : MonoBehaviour
 		if (grab) {
 			RenderTexture tempRT = RenderTexture.active;
 			RenderTexture.active = renderTexture;
-			RenderTexture tempRT2 = null;
-			tempRT2 = source.targetTexture;
+			RenderTexture tempRT2 = source.targetTexture;
 			// Renders the camera into the offscreen texture, then restores the previous target.
 			// ReadPixels reads from the active render texture.
 			source.targetTexture = renderTexture;

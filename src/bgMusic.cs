@@ -13,8 +13,7 @@ void  Awake (){
 }
 
 	public void  Update (){
-		GameObject[] objs ;
-		 objs = GameObject.FindGameObjectsWithTag ("BG");
+		GameObject[] objs = GameObject.FindGameObjectsWithTag ("BG");
 		if (objs.Length == 1)
 			return;
 		// Keeps the one that woke first and destroys the rest.
