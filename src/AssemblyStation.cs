@@ -69,19 +69,17 @@ public class AssemblyStation : MonoBehaviour {
 
 	public void Start ()
 	{
-		var temp = GameUiHelper.glassNo;
-		
-		var cTemp = GameUiHelper.juiceNo;
+		var glassNo = GameUiHelper.glassNo;
 		
 		// Glass sprites are laid out 8 per glass style, one per fruit; glass 2 with fruit 3 gives
 		// index 2*8+3 = 19.
-		var tCTemp = temp * 8 + cTemp;
+		var spriteNo = glassNo * 8 + GameUiHelper.juiceNo;
 		
-		print(tCTemp);
+		print(spriteNo);
 		
-		GameUiHelper.Visible(glass[temp],true);
+		GameUiHelper.Visible(glass[glassNo],true);
 		
-		GameUiHelper.changeSprite(glass[temp],glassSp[tCTemp]);
+		GameUiHelper.changeSprite(glass[glassNo],glassSp[spriteNo]);
 
         // Buffers match the screen size at scene start, so the snapshot covers the whole screen.
         renderTexture = new RenderTexture(Screen.width, Screen.height,0);
@@ -124,15 +122,15 @@ public class AssemblyStation : MonoBehaviour {
 	public void nextBtn ()
 	{
 		
-		var temp = sNo + 1;
+		var x = sNo + 1;
 		
-		GameUiHelper.changeTray (setBtns[sNo], setBtns[temp]);
+		GameUiHelper.changeTray (setBtns[sNo], setBtns[x]);
 		
-		sNo = temp;
+		sNo = x;
 		
 		GameUiHelper.Drag (next, false);
 		GameUiHelper.Drag (prev, true);
-		lstTray = temp;
+		lstTray = x;
 		
 		GameUiHelper.Sound(btnSnd,true);
 		
@@ -141,15 +139,15 @@ public class AssemblyStation : MonoBehaviour {
 	public void prevBtn ()
 	{
 		
-		var temp = sNo - 1;
+		var x = sNo - 1;
 		
-		GameUiHelper.changeTray (setBtns[sNo], setBtns[temp]);
+		GameUiHelper.changeTray (setBtns[sNo], setBtns[x]);
 		
 		GameUiHelper.Drag (next, true);
 		GameUiHelper.Drag (prev, false);
-		sNo = temp;
+		sNo = x;
 		
-		lstTray = temp;
+		lstTray = x;
 		
 		GameUiHelper.Sound(btnSnd,true);
 		
@@ -251,17 +249,15 @@ public class AssemblyStation : MonoBehaviour {
 				
 				// Glass buttons start at item index 36, so button 38 selects glass 2; glass needs
 				// at least 6 entries.
-				var temp = itemNo - 36;
+				var glassNo = itemNo - 36;
 				
-				var bTemp = GameUiHelper.juiceNo;
+				var spriteNo = glassNo * 8 + GameUiHelper.juiceNo;
 				
-				var nTemp = temp * 8 + bTemp;
+				print(spriteNo);
 				
-				print(nTemp);
+				GameUiHelper.Visible(glass[glassNo],true);
 				
-				GameUiHelper.Visible(glass[temp],true);
-				
-				GameUiHelper.changeSprite(glass[temp],glassSp[nTemp]);
+				GameUiHelper.changeSprite(glass[glassNo],glassSp[spriteNo]);
 				
 				curItem.transform.position = pos;
 				
@@ -285,24 +281,24 @@ public class AssemblyStation : MonoBehaviour {
 		
 		// Extras are placed as copies parented under bound, and the source button returns to its
 		// tray spot.
-		var nItems = Instantiate (extra);
-		nItems.transform.SetParent (bound.transform);
+		var newItem = Instantiate (extra);
+		newItem.transform.SetParent (bound.transform);
 		
-		GameUiHelper.changeSprite (nItems, BtnSp [itemNo]);
-		nItems.transform.position = curItem.transform.position;
-		nItems.GetComponent<RectTransform>().localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
+		GameUiHelper.changeSprite (newItem, BtnSp [itemNo]);
+		newItem.transform.position = curItem.transform.position;
+		newItem.GetComponent<RectTransform>().localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
 		
 		curItem.transform.position = pos;
 	}
 	
 	public void createNewItem2 ()
 	{
-		var nItems = Instantiate (extra);
-		nItems.transform.SetParent (bound.transform);
+		var newItem = Instantiate (extra);
+		newItem.transform.SetParent (bound.transform);
 		
-		GameUiHelper.changeSprite (nItems, BtnSp [itemNo]);
-		nItems.transform.position = curItem.transform.position;
-		nItems.GetComponent<RectTransform>().localScale = new Vector3 ( 1f, 1f, 1f);
+		GameUiHelper.changeSprite (newItem, BtnSp [itemNo]);
+		newItem.transform.position = curItem.transform.position;
+		newItem.GetComponent<RectTransform>().localScale = new Vector3 ( 1f, 1f, 1f);
 		
 		curItem.transform.position = pos;
 		
@@ -311,12 +307,12 @@ public class AssemblyStation : MonoBehaviour {
 	
 	public void createNewItem3 ()
 	{
-		var nItems = Instantiate (extra);
-		nItems.transform.SetParent (bound.transform);
+		var newItem = Instantiate (extra);
+		newItem.transform.SetParent (bound.transform);
 		
-		GameUiHelper.changeSprite (nItems, BtnSp [itemNo]);
-		nItems.transform.position = curItem.transform.position;
-		nItems.GetComponent<RectTransform>().localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
+		GameUiHelper.changeSprite (newItem, BtnSp [itemNo]);
+		newItem.transform.position = curItem.transform.position;
+		newItem.GetComponent<RectTransform>().localScale = new Vector3 ( 1.2f, 1.2f, 1.2f);
 		
 		curItem.transform.position = pos;
 	}

@@ -92,22 +92,22 @@ public class ItemTrayScene : MonoBehaviour {
 	{
 		// No bounds check: next and prev buttons are toggled so only one step within a pair is
 		// reachable.
-		int mod =setIndex+1;
-		GameUiHelper.changeTray(setBtns[setIndex], setBtns[mod]);
-		setIndex=mod;
+		int x =setIndex+1;
+		GameUiHelper.changeTray(setBtns[setIndex], setBtns[x]);
+		setIndex=x;
 		GameUiHelper.Drag(next, false);
 		GameUiHelper.Drag(prev, true);
-		lstTray=mod;
+		lstTray=x;
 		GameUiHelper.Sound(btnSnd, true);
 	}
 	public void prevBtn()
 	{
-		int mod =setIndex-1;
-		GameUiHelper.changeTray(setBtns[setIndex], setBtns[mod]);
+		int x =setIndex-1;
+		GameUiHelper.changeTray(setBtns[setIndex], setBtns[x]);
 		GameUiHelper.Drag(next, true);
 		GameUiHelper.Drag(prev, false);
-		setIndex=mod;
-		lstTray=mod;
+		setIndex=x;
+		lstTray=x;
 		GameUiHelper.Sound(btnSnd, true);
 	}
 	public void nextBtn2()

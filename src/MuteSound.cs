@@ -9,16 +9,16 @@ public class MuteSound : MonoBehaviour {
 
 	public void Awake ()
 	{	
-		GameObject[] ObjName = GameObject.FindGameObjectsWithTag ("Music");
+		GameObject[] musicObjs = GameObject.FindGameObjectsWithTag ("Music");
 		
 		// Reapplies the shared mute state on each scene load, since music objects here start
 		// unmuted unless set.
 		if (GameUiHelper.musicStat) {
-			for (int i = 0; i < ObjName.Length; i++)
-				ObjName [i].GetComponent<AudioSource> ().mute = false;
+			for (int i = 0; i < musicObjs.Length; i++)
+				musicObjs [i].GetComponent<AudioSource> ().mute = false;
 		} else {
-			for (int i = 0; i < ObjName.Length; i++)
-				ObjName [i].GetComponent<AudioSource> ().mute = true;
+			for (int i = 0; i < musicObjs.Length; i++)
+				musicObjs [i].GetComponent<AudioSource> ().mute = true;
 			
 			
 		}
@@ -28,16 +28,16 @@ public class MuteSound : MonoBehaviour {
 
 	public void  muteSound ()
 	{
-		GameObject[] ObjName = GameObject.FindGameObjectsWithTag ("Music");
+		GameObject[] musicObjs = GameObject.FindGameObjectsWithTag ("Music");
 		
 		if (GameUiHelper.musicStat) {
-			for (int i = 0; i < ObjName.Length; i++) {
-				ObjName [i].GetComponent<AudioSource> ().mute = true;
+			for (int i = 0; i < musicObjs.Length; i++) {
+				musicObjs [i].GetComponent<AudioSource> ().mute = true;
 			}
 			GameUiHelper.musicStat = false;
 		} else {
-			for (int i = 0; i < ObjName.Length; i++) {
-				ObjName [i].GetComponent<AudioSource> ().mute = false;
+			for (int i = 0; i < musicObjs.Length; i++) {
+				musicObjs [i].GetComponent<AudioSource> ().mute = false;
 			}
 			GameUiHelper.musicStat = true;
 		}
